@@ -14,6 +14,11 @@ public class Difficulty : MonoBehaviour
 	}
     public TextMeshProUGUI DifficultyText;
 
+    void Start()
+    {
+        changeTextToDifficulty(PersistentData.difficulty);
+    }
+
     /// <summary>
     /// Difficulty runs 0 (easy) to 2 (hard); each step is saved and shown at once, and presses past
     /// either end do nothing.

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Wall : MonoBehaviour
+{
+    public static bool collided = false;
+}
