@@ -13,12 +13,18 @@ Console.WriteLine(Scenes.Status());
 string button;
 while (!Application.hasQuit && (button = Console.ReadLine()?.Trim()) != null)
 {
-    if (!Scenes.Press(button)) Console.WriteLine($"No {button} button in {SceneManager.activeScene}");
-    else if (!Application.hasQuit)
+    try
     {
-        Engine.RunFrames(60);
-        Console.WriteLine(Scenes.Status());
+        if (!Scenes.Press(button))
+        {
+            Console.WriteLine($"No {button} button in {SceneManager.activeScene}");
+            continue;
+        }
     }
+    catch (Exception error) { Console.WriteLine(error.InnerException?.Message); } // the engine logs it and goes on
+    if (Application.hasQuit) break;
+    Engine.RunFrames(60);
+    Console.WriteLine(Scenes.Status());
 }
 
 public static class Scenes
