@@ -11,7 +11,7 @@ SceneManager.LoadScene("MainMenu");
 Engine.RunFrames(60);
 Console.WriteLine(Scenes.Status());
 string button;
-while (!Application.hasQuit && (button = Console.ReadLine()?.Trim()) != null)
+while ((button = Console.ReadLine()?.Trim()) != null)
 {
     try
     {
@@ -71,8 +71,9 @@ public static class Scenes
         foreach (MonoBehaviour listener in GameObject.FindObjectsOfType<MonoBehaviour>())
         {
             var method = listener.GetType().GetMethod($"On{button}ButtonListener");
-            method?.Invoke(listener, null);
-            if (method != null) return true;
+            if (method == null) continue;
+            method.Invoke(listener, null);
+            return true;
         }
         return false;
     }

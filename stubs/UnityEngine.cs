@@ -55,8 +55,9 @@ public class Object
         copy.transform.localPosition = original.transform.localPosition;
         foreach (Component component in original.components.Where(c => c is not Transform))
         {
-            copy.components.Add((Component)component.MemberwiseClone());
-            copy.components.Last().gameObject = copy;
+            Component clone = (Component)component.MemberwiseClone();
+            clone.gameObject = copy;
+            copy.components.Add(clone);
         }
         foreach (Transform child in original.transform.children)
             Instantiate(child.gameObject).transform.SetParent(copy.transform, false);

@@ -26,9 +26,11 @@ public class JobTests
 
     static string Output(string button)
     {
+        TextWriter console = Console.Out;
         StringWriter output = new StringWriter();
         Console.SetOut(output);
         Scenes.Press(button);
+        Console.SetOut(console);
         return output.ToString();
     }
 
