@@ -49,7 +49,7 @@ public static class Scenes
         SceneManager.builders["Game"] = () => CameraAndBlacker().AddComponent<ButtonListeners>().ScoreTextObj = new GameObject();
     }
 
-    // The camera at y 0 and the Blacker on a black full-screen Image; returns a new object for the scene's listeners.
+    // A camera at y 0 and a Blacker on a black Image; returns an object for the scene's listeners.
     static GameObject CameraAndBlacker()
     {
         new GameObject().AddComponent<Camera>();

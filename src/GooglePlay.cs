@@ -85,18 +85,21 @@ public class GooglePlay : MonoBehaviour
     }
 
     public void checkForBetterScores(){ //when player registers, update the scores on the leaderbord if the ones posted in this device are better than the ones on google play
-        long googlePlayMaxScoreEasy = new GooglePlayGames.BasicApi.LeaderboardScoreData(leaderboardMaxScoreEasyID).PlayerScore.value;
-        long googlePlayMaxScoreNormal = new GooglePlayGames.BasicApi.LeaderboardScoreData(leaderboardMaxScoreNormalID).PlayerScore.value;
-        long googlePlayMaxScoreHard = new GooglePlayGames.BasicApi.LeaderboardScoreData(leaderboardMaxScoreHardID).PlayerScore.value;
-        if(PersistentData.maxScoreEasy > googlePlayMaxScoreEasy){
-            postLeaderBoardScore(leaderboardMaxScoreEasyID, PersistentData.maxScoreEasy);
-        }
-        if(PersistentData.maxScoreNormal > googlePlayMaxScoreNormal){
-            postLeaderBoardScore(leaderboardMaxScoreNormalID, PersistentData.maxScoreNormal);
-        }
-        if(PersistentData.maxScoreHard > googlePlayMaxScoreHard){
-            postLeaderBoardScore(leaderboardMaxScoreHardID, PersistentData.maxScoreHard);
-        }
+        ((PlayGamesPlatform)Social.Active).LoadScores(leaderboardMaxScoreEasyID, LeaderboardStart.PlayerCentered, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, data =>{
+            if(PersistentData.maxScoreEasy > (data.PlayerScore?.value ?? 0)){
+                postLeaderBoardScore(leaderboardMaxScoreEasyID, PersistentData.maxScoreEasy);
+            }
+        });
+        ((PlayGamesPlatform)Social.Active).LoadScores(leaderboardMaxScoreNormalID, LeaderboardStart.PlayerCentered, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, data =>{
+            if(PersistentData.maxScoreNormal > (data.PlayerScore?.value ?? 0)){
+                postLeaderBoardScore(leaderboardMaxScoreNormalID, PersistentData.maxScoreNormal);
+            }
+        });
+        ((PlayGamesPlatform)Social.Active).LoadScores(leaderboardMaxScoreHardID, LeaderboardStart.PlayerCentered, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, data =>{
+            if(PersistentData.maxScoreHard > (data.PlayerScore?.value ?? 0)){
+                postLeaderBoardScore(leaderboardMaxScoreHardID, PersistentData.maxScoreHard);
+            }
+        });
     }
 }
 #endif

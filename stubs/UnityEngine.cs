@@ -16,7 +16,7 @@ public struct Vector3
     public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
     public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
     public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-    // Equal when closer than 1e-5, as the engine compares them.
+    // Equal within 1e-5, as in the engine.
     public static bool operator ==(Vector3 a, Vector3 b) { Vector3 d = a - b; return d.x * d.x + d.y * d.y + d.z * d.z < 1e-10f; }
     public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 }
@@ -137,7 +137,7 @@ public class MonoBehaviour : Component
     }
 }
 
-// The stand-in's own frame loop, which the engine runs by itself.
+// The stand-in's own frame loop.
 public static class Engine
 {
     static HashSet<MonoBehaviour> awoken = new(), started = new();
@@ -206,7 +206,7 @@ public static class Application
     public static void Quit() => hasQuit = true;
 }
 
-// Ints by key, written by Save to a file in the working folder and read back on the next run.
+// Saved to a file in the working folder and read back on the next run.
 public static class PlayerPrefs
 {
     const string file = "PlayerPrefs.txt";

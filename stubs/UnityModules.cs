@@ -16,7 +16,6 @@ namespace UnityEngine.SceneManagement
         public static Dictionary<string, Action> builders = new();
         public static string activeScene { get; private set; }
 
-        // Destroys the current scene's objects and builds the named scene.
         public static void LoadScene(string sceneName)
         {
             GameObject.all.ToList().ForEach(Object.Destroy);

@@ -126,7 +126,6 @@ public class JobTests
         Assert.Equal(playing, Move.isPlaying);
     }
 
-    // Options opens on the saved difficulty, also when the program starts again; PowerOff ends the program.
     [Fact]
     public void TheProgramReadsTheSavedDifficultyBackAndPowerOffEndsIt()
     {
@@ -171,12 +170,14 @@ public class JobTests
         Open("MainMenu");
         Social.scores.Clear();
         Social.scores[GooglePlay.leaderboardMaxScoreNormalID] = 5;
-        PersistentData.maxScoreEasy = 0;
+        PersistentData.maxScoreEasy = 4;
         PersistentData.maxScoreNormal = 30;
+        PersistentData.maxScoreHard = 0;
         Social.acceptSignIn = true;
         GooglePlay.signIn();
         Assert.Equal(30, Social.scores[GooglePlay.leaderboardMaxScoreNormalID]);
-        Assert.False(Social.scores.ContainsKey(GooglePlay.leaderboardMaxScoreEasyID));
+        Assert.Equal(4, Social.scores[GooglePlay.leaderboardMaxScoreEasyID]);
+        Assert.False(Social.scores.ContainsKey(GooglePlay.leaderboardMaxScoreHardID));
         Social.localUser.authenticated = false;
         SceneManager.LoadScene("MainMenu");
         Engine.RunFrames(2);
