@@ -84,8 +84,7 @@ public class Blacker : MonoBehaviour
         isBlack = true;
         isChanging = false;
         Wall.collided = false; //so the score count doesnt stop working when you return to the game
-        // Passes true only when the target scene is MainMenu.
-        ResetStatic.Reset(sceneToGo == "MainMenu" ? true : false); //reset stuff
+        ResetStatic.Reset(sceneToGo == "MainMenu"); //reset stuff
         SceneManager.LoadScene(sceneToGo);
         yield return new WaitForSeconds(0.5f);
     }
