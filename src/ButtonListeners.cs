@@ -26,13 +26,10 @@ public class ButtonListeners : MonoBehaviour
 	private float moveAmount = 10f;
 	private float transitionTimeOnPlay = 0.7f;
 	public static IEnumerator MoveGO(GameObject _gameObject, Vector3 position){
-		float timer = 0;
-		Vector3 GameObjectStartPos = _gameObject.transform.position;
 		Vector3 MainMenuObjStartPos = Instance.MainMenuObj.transform.position;
 
 		while(_gameObject.transform.position != position)
 		{
-			timer += Time.deltaTime;
 			float fps = 1/Time.deltaTime;
 
 			float difference = position.y - _gameObject.transform.position.y;
