@@ -13,8 +13,8 @@ public class DestroyBox : MonoBehaviour
     {
         // Centre plus half the sprite height, so the box goes only after its upper edge is over 10
         // units below the camera.
-        float objBottom = transform.position.y + GetComponent<SpriteRenderer>().bounds.size.y/2;
-        if(CameraObj.position.y - objBottom > 10){
+        float objTop = transform.position.y + GetComponent<SpriteRenderer>().bounds.size.y/2;
+        if(CameraObj.position.y - objTop > 10){
             Destroy(this.gameObject);
         }
     }
