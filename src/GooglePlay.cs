@@ -5,7 +5,6 @@ using UnityEngine;
 using GooglePlayGames;
 
 using GooglePlayGames.BasicApi;
-using GooglePlayGames.BasicApi.SavedGame;
 
 public class GooglePlay : MonoBehaviour
 {
@@ -43,7 +42,7 @@ public class GooglePlay : MonoBehaviour
     }
 
     public static void signIn(){
-        GooglePlayGames.BasicApi.PlayGamesClientConfiguration config = new PlayGamesClientConfiguration.Builder().Build();
+        PlayGamesClientConfiguration config = new PlayGamesClientConfiguration.Builder().Build();
 		PlayGamesPlatform.InitializeInstance(config);
 		PlayGamesPlatform.DebugLogEnabled = true;
 		PlayGamesPlatform.Activate();
@@ -56,31 +55,24 @@ public class GooglePlay : MonoBehaviour
                 Debug.LogError("Not Success Google Play Games");
                 Instance.StartCoroutine(MessagePopup.ShowMessage("YOU NEED TO BE CONNECTED TO THE INTERNET TO ACCESS GOOGLE PLAY SERVICES"));
             }
-            return;   
         });
     }
 
     public static void postLeaderBoardScore(string leaderBoardID, int value){
         if(Social.localUser.authenticated){
-            Social.ReportScore (value, leaderBoardID, success =>{
-                return;
-            });
+            Social.ReportScore (value, leaderBoardID, success =>{ });
         }
     }
 
     public static void postIncrementAchievementScore(string achievementID, int steps){
         if(Social.localUser.authenticated){
-            ((PlayGamesPlatform)Social.Active).IncrementAchievement(achievementID, steps, success =>{
-                return;
-            });
+            ((PlayGamesPlatform)Social.Active).IncrementAchievement(achievementID, steps, success =>{ });
         }
     }
 
     public static void postUnlockAchievementScore(string achievementID){
         if(Social.localUser.authenticated){
-            Social.ReportProgress (achievementID, 100.0, success => {
-                return;
-            });
+            Social.ReportProgress (achievementID, 100.0, success => { });
         }
     }
 

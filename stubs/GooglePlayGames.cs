@@ -37,5 +37,4 @@ namespace GooglePlayGames.BasicApi
     public enum LeaderboardTimeSpan { AllTime }
 
     public class Score { public long value; }
-    namespace SavedGame { }
 }
