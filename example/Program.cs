@@ -1,4 +1,4 @@
-// The start: it does the engine's part. Each scene's objects are built in code and their public fields wired as a
+// The entry point: it does the engine's part. Each scene's objects are built in code and their public fields wired as a
 // Unity scene would; typed button names go to the current scene's listeners, as a button's onClick would.
 using System;
 using TMPro;

@@ -10,7 +10,7 @@ using Kind = ObjectPool.ObjectType;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
     // Opens a scene as the program starts one: black, not playing, not signed in; then runs its frames.
     static void Open(string scene, int frames = 30)
